@@ -70,7 +70,7 @@ public class IxveViaSDK_TTCSJ : MonoBehaviour, ISington
 #pragma warning disable CS0618 // 类型或成员已过时
                   .SetImageAcceptedSize(1080, 1920)
 #pragma warning restore CS0618 // 类型或成员已过时
-                .SetRewardName(gameObject.name)
+                .SetRewardName(rewardName)
                 .SetRewardAmount(rewardAmount)
                 .SetUserID(pid)
                 .SetMediaExtra(extra)

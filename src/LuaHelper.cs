@@ -162,6 +162,14 @@ public class LuaHelper : MonoBehaviour, ISington
             }
         }
 
+        if (Input.GetKeyDown(KeyCode.Return))
+        {
+            if (enterKeyDown != null && !isCloseInput)
+            {
+                enterKeyDown();
+            }
+        }
+
         if (eventUpdate != null)
         {
             eventUpdate();

@@ -124,6 +124,10 @@ public class IxveViaSDK_CSJ_BannerNative
 }
 
 
+class AppDownloadListener : IAppDownloadListener
+{
+}
+
 /// <summary>
 /// Wraps a loaded ad for script code. Only the non-express load path reports success.
 /// </summary>

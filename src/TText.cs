@@ -1,0 +1,9 @@
+using UnityEngine.UI;
+
+public class TText : Text, IGrayable
+{
+    public void ChangeGray(int gray)
+    {
+        material = gray == 1 ? UPanelGray.imageMat : null;
+    }
+}
