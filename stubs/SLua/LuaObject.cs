@@ -96,7 +96,7 @@ namespace SLua
             createTypeMetatable(l, con, self, null);
         }
 
-        // Objects of a type that has no binding of its own are read through the nearest bound base type.
+        // parent needs no table of its own: an object is read through the nearest bound type of its class chain.
         public static void createTypeMetatable(IntPtr l, LuaCSFunction con, Type self, Type parent)
         {
             LuaState state = LuaState.Get(l);
