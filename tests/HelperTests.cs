@@ -155,6 +155,7 @@ public class HelperTests
         Engine.Frames(3);
         EngineLoop.PressKey(KeyCode.Escape);
         Engine.Frames(1);
+        Assert.Equal(new[] { 4, 1, 0 }, new[] { updates, esc, enter });
         EngineLoop.PressKey(KeyCode.Return);
         Engine.Frames(2);
         Assert.Equal(new[] { 6, 1, 1 }, new[] { updates, esc, enter });

@@ -41,6 +41,11 @@ public class UITests
         typewriter.ResetToBeginning();
         Assert.Equal("a", label.text);
         Assert.True(typewriter.isActive);
+        Engine.Frames(5);
+        typewriter.gameObject.SetActive(false);
+        typewriter.gameObject.SetActive(true);
+        Engine.Frames(1);
+        Assert.Equal("a", label.text);
     }
 
     [Fact]
@@ -59,6 +64,9 @@ public class UITests
         Engine.Frames(1, 0.5f);
         Assert.Equal("abcdefgh", label.text);
         Assert.Equal(2, finished);
+        typewriter.Restart();
+        Assert.Equal(15, typewriter.charsPerSecond);
+        Assert.Equal("a", label.text);
     }
 
     [Fact]
