@@ -7,14 +7,12 @@ namespace UnityEngine.SignInWithApple
 {
     public enum UserDetectionStatus
     {
-        Unsupported,
         Unknown,
         LikelyReal
     }
 
     public enum UserCredentialState
     {
-        Revoked,
         Authorized,
         NotFound
     }

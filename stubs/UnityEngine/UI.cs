@@ -20,9 +20,7 @@ namespace UnityEngine.UI
     {
         public enum Transition
         {
-            None,
             ColorTint,
-            SpriteSwap,
             Animation
         }
 
