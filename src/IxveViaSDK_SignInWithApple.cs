@@ -26,14 +26,18 @@ public class IxveViaSDK_SignInWithApple : MonoBehaviour, ISington
     }
 
     /// <summary>
-    /// After the plugin login starts, callback is called at once with code -1 and a msg. OnLogin
-    /// may call it again later with the plugin result.
+    /// On iOS the plugin login starts and OnLogin answers with its result. Elsewhere callback is
+    /// called at once with code -1 and a msg.
     /// </summary>
     public void Login(Action<string> cb)
     {
         callback = cb;
         Debug.Log("Sign in with Apple login Begin");
-        sdk.Login(OnLogin);
+        if (Application.platform == RuntimePlatform.IPhonePlayer)
+        {
+            sdk.Login(OnLogin);
+            return;
+        }
         Hashtable maparg = new Hashtable();
         maparg.Add("code", -1);
         maparg.Add("msg", "该平台不支持苹果账号登录");

@@ -137,9 +137,10 @@ public class IxveViaSDK_TTCSJ_Banner : MonoBehaviour
     {
         Debug.Log(Time.frameCount + "[MINI_BANNER] OnLoadComplete GUID is " + banner.GUID);
         // A destroyed component compares equal to null in Unity, so a banner that finishes
-        // afterwards is released instead of shown.
+        // afterwards is released instead of shown, and no other is asked for.
         if(gameObject == null){
             banner.Destory();
+            return;
         }else{
             Check();
         }

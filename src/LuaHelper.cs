@@ -46,6 +46,10 @@ public class LuaHelper : MonoBehaviour, ISington
     public static void OpenInput()
     {
         isCloseInput = false;
+        if (cacheES == null)
+        {
+            cacheES = EventSystem.current;
+        }
         cacheES.enabled = true;
     }
 
@@ -59,7 +63,7 @@ public class LuaHelper : MonoBehaviour, ISington
     private static DateTime Utc = new DateTime(1970, 1, 1);
     public static double GetMillisecond()
     {
-        var timeSpan = DateTime.Now - Utc;
+        var timeSpan = DateTime.UtcNow - Utc;
         return timeSpan.TotalMilliseconds;
     }
 

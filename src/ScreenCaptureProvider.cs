@@ -31,5 +31,6 @@ public class ScreenCaptureProvider : MonoBehaviour
             allCB();
         }
         allCB = null;
+        rts.Clear();
     }
 }

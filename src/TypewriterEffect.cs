@@ -77,10 +77,6 @@ public class TypewriterEffect : MonoBehaviour
         if (mActive && !mReset)
         {
             charsPerSecond = charsPerSecondFast;
-            if (onFinish != null)
-            {
-                onFinish();
-            }
         }
     }
 
@@ -97,7 +93,7 @@ public class TypewriterEffect : MonoBehaviour
         {
             tempRichSymbol = "";
         }
-        for (int i = index; i < textLength; ++i)
+        for (int i = index; i < textLength - 1; ++i)
         {
             index++;
             if ((isLeftSymbol) && (string.IsNullOrEmpty(tempRichSymbol)))
@@ -112,7 +108,7 @@ public class TypewriterEffect : MonoBehaviour
             {
                 index++;
                 index = Mathf.Min(index, textLength);
-                return false;
+                return true;
             }
         }
         return false;
@@ -128,7 +124,7 @@ public class TypewriterEffect : MonoBehaviour
     {
     }
 
-    void Start()
+    void Awake()
     {
         mLabel = this.GetComponent<TText>();
     }

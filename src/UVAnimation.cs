@@ -26,4 +26,9 @@ public class UVAnimation : MonoBehaviour
             mat.SetTextureOffset(property, new Vector2(uSpeed * offset, vSpeed * offset));
         }
     }
+
+    void OnDestroy()
+    {
+        Destroy(mat);
+    }
 }

@@ -131,7 +131,7 @@ public class HelperTests
         Assert.Equal("好", LuaHelper.ConvertUnicodeToString(0x597D));
         Assert.Equal("a+b%26c%3D%E5%A5%BD", LuaHelper.EscapeURL("a b&c=好"));
         Assert.Equal("a b&c=好", LuaHelper.UnEscapeURL("a+b%26c%3D%E5%A5%BD"));
-        Assert.InRange(LuaHelper.GetMillisecond(), (DateTime.Now - new DateTime(1970, 1, 1)).TotalMilliseconds - 1000, (DateTime.Now - new DateTime(1970, 1, 1)).TotalMilliseconds);
+        Assert.InRange(LuaHelper.GetMillisecond(), (DateTime.UtcNow - new DateTime(1970, 1, 1)).TotalMilliseconds - 1000, (DateTime.UtcNow - new DateTime(1970, 1, 1)).TotalMilliseconds);
         Assert.All(Enumerable.Range(0, 50).Select(i => LuaHelper.RandomFloat(2f, 3f)), f => Assert.InRange(f, 2f, 3f));
         GUIUtility.systemCopyBuffer = "invite-42";
         Assert.Equal("invite-42", LuaHelper.GetClipBoardString());

@@ -43,12 +43,18 @@ public class PlatformTests
     }
 
     [Fact]
-    public void AppleLoginAnswersAtOnceThenWithThePlugin()
+    public void AppleLoginRunsThePluginOnIOSAlone()
     {
         List<string> answers = new List<string>();
+        Application.platform = RuntimePlatform.Android;
         IxveViaSDK_SignInWithApple.instance.Login(answers.Add);
+        Engine.Frames(1);
         Assert.Single(answers);
         Assert.Equal(-1, (int)JObject.Parse(answers[0])["code"]);
+
+        Application.platform = RuntimePlatform.IPhonePlayer;
+        IxveViaSDK_SignInWithApple.instance.Login(answers.Add);
+        Assert.Single(answers);
         Engine.Frames(1);
         Assert.Equal(JObject.Parse("{'code':-1,'msg':'No Apple account can sign in on this device'}"), JObject.Parse(answers[1]), JToken.EqualityComparer);
 
@@ -56,7 +62,7 @@ public class PlatformTests
         plugin.SignInForTest(new UserInfo { displayName = "Ann", userId = "001", idToken = "tok", email = "a@b.c", userDetectionStatus = UserDetectionStatus.LikelyReal });
         IxveViaSDK_SignInWithApple.instance.Login(answers.Add);
         Engine.Frames(1);
-        Assert.Equal(4, answers.Count);
-        Assert.Equal(JObject.Parse("{'code':0,'name':'Ann','id':'001','token':'tok','status':'LikelyReal','email':'a@b.c'}"), JObject.Parse(answers[3]), JToken.EqualityComparer);
+        Assert.Equal(3, answers.Count);
+        Assert.Equal(JObject.Parse("{'code':0,'name':'Ann','id':'001','token':'tok','status':'LikelyReal','email':'a@b.c'}"), JObject.Parse(answers[2]), JToken.EqualityComparer);
     }
 }

@@ -46,6 +46,12 @@ public class UITests
         typewriter.gameObject.SetActive(true);
         Engine.Frames(1);
         Assert.Equal("a", label.text);
+
+        TypewriterEffect unclosed = Typewriter("a<bcd", 4, out label);
+        unclosed.ResetToBeginning();
+        Assert.Equal("a", label.text);
+        Engine.Frames(2);
+        Assert.Equal("a<bcd", label.text);
     }
 
     [Fact]
@@ -60,10 +66,10 @@ public class UITests
         Engine.Frames(1);
         Assert.Equal("a", label.text);
         typewriter.Finish();
-        Assert.Equal(1, finished);
+        Assert.Equal(0, finished);
         Engine.Frames(1, 0.5f);
         Assert.Equal("abcdefgh", label.text);
-        Assert.Equal(2, finished);
+        Assert.Equal(1, finished);
         typewriter.Restart();
         Assert.Equal(15, typewriter.charsPerSecond);
         Assert.Equal("a", label.text);
@@ -154,5 +160,8 @@ public class UITests
         Engine.Frames(2);
         Assert.Equal(1, captured);
         Assert.All(rt.pixels, p => Assert.Equal(cam.backgroundColor, p));
+        cam.backgroundColor = new Color(0f, 0f, 1f, 1f);
+        Engine.Frames(1);
+        Assert.All(rt.pixels, p => Assert.Equal(new Color(1f, 0f, 0f, 1f), p));
     }
 }

@@ -107,8 +107,17 @@ namespace UnityEngine
         Log
     }
 
+    public enum RuntimePlatform
+    {
+        IPhonePlayer = 8,
+        Android = 11
+    }
+
     public static class Application
     {
+        // The host runs as the Android device; a test may set another platform.
+        public static RuntimePlatform platform { get; set; } = RuntimePlatform.Android;
+
         public delegate void LogCallback(string condition, string stackTrace, LogType type);
 
         public static event LogCallback logMessageReceived;
