@@ -165,9 +165,9 @@ public class Lua_IxveViaSDK_CSJ_BannerNative : LuaObject
         {
             IxveViaSDK_CSJ_BannerNative self = (IxveViaSDK_CSJ_BannerNative)checkSelf(l);
             pushValue(l, true);
-            // The ad object is boxed to object so pushValue takes the generic userdata path. A
-            // null banner reaches Lua as nil.
-            pushValue(l, (object)self.nBanner);
+            // The ad object takes pushValue's generic userdata path. A null banner reaches Lua as
+            // nil.
+            pushValue(l, self.nBanner);
             return 2;
         }
         catch (Exception e)
@@ -203,9 +203,8 @@ public class Lua_IxveViaSDK_CSJ_BannerNative : LuaObject
         {
             IxveViaSDK_CSJ_BannerNative self = (IxveViaSDK_CSJ_BannerNative)checkSelf(l);
             pushValue(l, true);
-            // Boxed for the same reason as nBanner, so the SDK slot object is pushed as opaque
-            // userdata.
-            pushValue(l, (object)self.adSlot);
+            // As with nBanner, the SDK slot object is pushed as opaque userdata.
+            pushValue(l, self.adSlot);
             return 2;
         }
         catch (Exception e)

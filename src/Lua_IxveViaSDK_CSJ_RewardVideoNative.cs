@@ -50,9 +50,8 @@ public class Lua_IxveViaSDK_CSJ_RewardVideoNative : LuaObject
         {
             IxveViaSDK_CSJ_RewardVideoNative self = (IxveViaSDK_CSJ_RewardVideoNative)checkSelf(l);
             pushValue(l, true);
-            // Boxed so the SDK ad object is pushed as userdata. It is nil before any ad is
-            // assigned.
-            pushValue(l, (object)self.ad);
+            // The SDK ad object is pushed as userdata. It is nil before any ad is assigned.
+            pushValue(l, self.ad);
             return 2;
         }
         catch (Exception e)

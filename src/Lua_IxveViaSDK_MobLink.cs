@@ -198,9 +198,9 @@ public class Lua_IxveViaSDK_MobLink : LuaObject
         try
         {
             pushValue(l, true);
-            // The cast to UnityEngine.Object selects the Unity object push path. A destroyed or
-            // unassigned instance reaches Lua as nil.
-            pushValue(l, (UnityEngine.Object)IxveViaSDK_MobLink.instance);
+            // The instance takes the Unity object push path. A destroyed or unassigned instance
+            // reaches Lua as nil.
+            pushValue(l, IxveViaSDK_MobLink.instance);
             return 2;
         }
         catch (Exception e)
