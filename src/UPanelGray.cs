@@ -160,10 +160,10 @@ public class UPanelGray : MonoBehaviour
                         continue;
                     }
                 }
-                IGrayable graybleTemp = (img as IGrayable);
-                if (graybleTemp != null)
+                IGrayable grayable = img as IGrayable;
+                if (grayable != null)
                 {
-                    graybleTemp.ChangeGray(v ? 1 : 0);
+                    grayable.ChangeGray(v ? 1 : 0);
                 }
             }
         }
