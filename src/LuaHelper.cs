@@ -60,10 +60,10 @@ public class LuaHelper : MonoBehaviour, ISington
         SceneManager.LoadScene(0);
     }
 
-    private static DateTime Utc = new DateTime(1970, 1, 1);
+    private static DateTime UnixEpoch = new DateTime(1970, 1, 1);
     public static double GetMillisecond()
     {
-        var timeSpan = DateTime.UtcNow - Utc;
+        var timeSpan = DateTime.UtcNow - UnixEpoch;
         return timeSpan.TotalMilliseconds;
     }
 

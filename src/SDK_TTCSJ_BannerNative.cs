@@ -35,10 +35,10 @@ public class IxveViaSDK_CSJ_BannerNative
     /// Static counter, so GUIDs are distinct across all banners in the process and start at 0. They
     /// are used only in log lines.
     /// </summary>
-    static int GUIDC = 0;
+    static int nextGUID = 0;
     public int GUID;
     public IxveViaSDK_CSJ_BannerNative(){
-        GUID = GUIDC++;
+        GUID = nextGUID++;
     }
     
     public void StartLoad()
@@ -146,7 +146,7 @@ class RewardVideoAdListener : IRewardVideoAdListener
     /// </summary>
     public void OnError(int code, string message)
     {
-        Debug.LogError((Time.frameCount + "OnRewardError: " + message));
+        Debug.LogError(Time.frameCount + "OnRewardError: " + message);
         if(error != null)
             error();
     }
@@ -183,7 +183,7 @@ class ExpressRewardVideoAdListener : IRewardVideoAdListener
     
     public void OnError(int code, string message)
     {
-        Debug.LogError((Time.frameCount + "OnRewardError: " + message));
+        Debug.LogError(Time.frameCount + "OnRewardError: " + message);
         if(error != null)
             error();
     }
